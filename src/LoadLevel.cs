@@ -121,6 +121,7 @@ public class LoadLevel : SingletonMono<LoadLevel>
         // division by zero if maxIndex is 0.
         currentIndex %= maxIndex;
         string tName = resName + currentIndex;
+        isContinue = false;
         GetGameObject(tName);
     }
     /// <summary>

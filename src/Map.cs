@@ -124,6 +124,7 @@ public class Map : SingletonMono<Map> {
             setStartPos();
             setEndPos();
             setCameraPos();
+            SingletonMono<GameUI>.Instance.Init();
         });
 
         LoaderManager.instance().loadInfo(resInfo, action);
@@ -132,6 +133,7 @@ public class Map : SingletonMono<Map> {
     }
 
     public void setCameraPos() {
+        Camera.main.transform.position = new Vector3(startPos.x, startPos.y, Camera.main.transform.position.z);
     }
 
     public CSPublicSubscribeSystem getCSPublicSubscribeSystem()

@@ -239,6 +239,7 @@ public class gameResult : SingletonMono<gameResult> {
 
     public void reStart()
     {
+        SingletonMono<LoadLevel>.Instance.ReStart();
     }
 
     public void nextStart()

@@ -1,0 +1,9 @@
+public enum EGameState
+{
+    None,
+    Start,
+    Playing,
+    Win,
+    Lose,
+    End
+}

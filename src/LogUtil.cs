@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LogUtil
+{
+    public static void debug(string message)
+    {
+        Debug.Log(message);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine.EventSystems;
+
+public class RaycastTools
+{
+    public bool IsPointerOverUIObject()
+    {
+        return EventSystem.current.IsPointerOverGameObject();
+    }
+}
