@@ -163,7 +163,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) ? (int)v : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
         public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) ? (string)v : defaultValue;
-        public static void SetString(string key, string value) => values[key] = value;
     }
 
     public static class Debug
