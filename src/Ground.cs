@@ -19,7 +19,7 @@ public class Ground : MonoBehaviour,IFoothold{
     private Revive revive;
     CSPublicSubscribeSystem reviveManagerCSPublicSubscribeSystem;
 
-    void Awake() {
+    protected virtual void Awake() {
         collider = GetComponent<Collider2D>();
         // An optional sibling "resetPos" with a Revive component makes this platform a checkpoint.
         // Awake needs transform.parent to be non-null.

@@ -14,10 +14,11 @@ public class light : Ground
     public SpriteRenderer mImg;
 
     /// <summary>
-    /// This hides Ground.Awake, so collider and revive are not set up for this type.
+    /// Runs Ground's collider and revive setup, then shows the unlit sprite.
     /// </summary>
-    void Awake()
+    protected override void Awake()
     {
+        base.Awake();
         //灭
         mImg.sprite = lStateSprite2;
     }

@@ -53,7 +53,10 @@ public class JobTests
     {
         Assets.Boot();
         Transform skin = Ball.transform.parent;
+        Collider2D foothold = null;
+        Ball.collisionEnter2DEvent += (collision, touched) => foothold = touched;
         Assets.Land("moving");
+        Assert.Same(Assets.Platform("moving").collider2Ds[0], foothold);
         SpriteRenderer lamp = Assets.Platform("moving").GetComponent<SpriteRenderer>();
         Assert.Equal("lit", lamp.sprite.name);
         Assert.Same(Assets.Platform("moving").transform.parent, Ball.transform.parent);
