@@ -69,7 +69,7 @@ public class LoadLevel : SingletonMono<LoadLevel>
         maxIndex = SingletonMono<UIGameScene>.Instance.MaxLevel;
     }
 
-    public class tete : IComparer<string>
+    public class NumericStringComparer : IComparer<string>
     {
         public int Compare(string x, string y)
         {

@@ -165,7 +165,7 @@ public class Map : SingletonMono<Map> {
     /// 排序复活位置
     /// </summary>
     public void sort() {
-        revives.Sort(new SortTevives());
+        revives.Sort(new SortRevives());
 
     }
     /// <summary>
@@ -247,7 +247,7 @@ public class Map : SingletonMono<Map> {
     }
 }
 //! 有小到大
-public class SortTevives : IComparer<Vector3> {
+public class SortRevives : IComparer<Vector3> {
 
 
     public int Compare(Vector3 x, Vector3 y)

@@ -232,7 +232,7 @@ public class JobTests
     public void Level_names_sort_by_number()
     {
         List<string> names = new List<string> { "10", "9", "1" };
-        names.Sort(new LoadLevel.tete());
+        names.Sort(new LoadLevel.NumericStringComparer());
 
         Assert.Equal(new[] { "1", "9", "10" }, names);
     }
