@@ -57,13 +57,13 @@ public class GameUI : SingletonMono<GameUI>{
         // The equal-position check keeps the division below from dividing by zero.
         if (init && !startPos.Equals(endPos) && _ball)
         {
-            float tPlength = endPos.x - startPos.x;
+            float tTotalLength = endPos.x - startPos.x;
 
-            float tPlength2 = endPos.x - _ball.transform.position.x;
+            float tRemainingLength = endPos.x - _ball.transform.position.x;
             // Fraction of the start-to-end distance already covered along x. For example, start 0,
             // end 40 and ball at 10 gives (40 - 30) / 40 = 0.25. The value is not clamped, so it
             // can go below 0 or above 1.
-            float tProgress = (tPlength - tPlength2) / tPlength;
+            float tProgress = (tTotalLength - tRemainingLength) / tTotalLength;
             progressBar_image.fillAmount = tProgress;
             if (SingletonMono<gameResult>.Instance)
             {

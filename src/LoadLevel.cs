@@ -160,10 +160,10 @@ public class LoadLevel : SingletonMono<LoadLevel>
          
 
         GameObject tObj = null;
-        string name2 = name.ToLower();
+        string idName = name.ToLower();
         // Cache keys are lowercase. A cached prefab is instantiated at once; otherwise the bundle
         // is loaded and the callback instantiates it.
-        if (LevelDic.TryGetValue(name2, out tObj))
+        if (LevelDic.TryGetValue(idName, out tObj))
         {
             game = GameObject.Instantiate(tObj).transform;
             game.transform.position = Vector3.zero;
@@ -194,8 +194,8 @@ public class LoadLevel : SingletonMono<LoadLevel>
 
     public bool isGameObject(string name) {
         GameObject tObj = null;
-        string name2 = name.ToLower();
-        if (LevelDic.TryGetValue(name2, out tObj))
+        string idName = name.ToLower();
+        if (LevelDic.TryGetValue(idName, out tObj))
         {
             return true;
         }
