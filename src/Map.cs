@@ -45,8 +45,8 @@ public class Map : SingletonMono<Map> {
 
             
             GameObject player = (info as AssetBundleInfo).assetBundle.LoadAsset(playerName) as GameObject;
-            ballObj = (GameObject.Instantiate(player) as GameObject).transform;
-            ballParent = DisplayUtil.FindChild(this.transform.gameObject, "ballParent").transform;
+            ballObj = GameObject.Instantiate(player).transform;
+            ballParent = DisplayUtil.FindChild(this.gameObject, "ballParent").transform;
             ballObj.SetParent(ballParent);
             ballObj.transform.position = ballParent.transform.position;
             if (!SingletonMono<LoadLevel>.Instance)
@@ -84,7 +84,7 @@ public class Map : SingletonMono<Map> {
         yield return null;
         ResourceInfo resInfo = ResourceManager.getInfoById(playerName.ToLower());
         yield return null;
-        Action<ResourceInfo> action = new Action<ResourceInfo>((info) =>
+        Action<ResourceInfo> action = (info) =>
         {
             if (SingletonMono<ball>.Instance)
             {
@@ -95,8 +95,8 @@ public class Map : SingletonMono<Map> {
             // and startPos. revives must not be empty here.
             sort();
             GameObject player = (info as AssetBundleInfo).assetBundle.LoadAsset(playerName) as GameObject;
-            ballObj = (GameObject.Instantiate(player) as GameObject).transform;
-            ballParent = DisplayUtil.FindChild(this.transform.gameObject, "ballParent").transform;
+            ballObj = GameObject.Instantiate(player).transform;
+            ballParent = DisplayUtil.FindChild(this.gameObject, "ballParent").transform;
             ballObj.SetParent(ballParent);
             ballObj.transform.position = ballParent.transform.position;
             // Reads the ball that was just instantiated. The Destroy above only takes effect at
@@ -125,7 +125,7 @@ public class Map : SingletonMono<Map> {
             setEndPos();
             setCameraPos();
             SingletonMono<GameUI>.Instance.Init();
-        });
+        };
 
         LoaderManager.instance().loadInfo(resInfo, action);
 

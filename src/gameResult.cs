@@ -87,8 +87,8 @@ public class gameResult : SingletonMono<gameResult> {
     {
         // Removes the "gameResult" channels from the adapter for both the CS and Lua sides when
         // this object goes away.
-        Singleton<AdapterPublicSubscribeSystem>.Instance.Remove("gameResult".ToString(), "CS");
-        Singleton<AdapterPublicSubscribeSystem>.Instance.Remove("gameResult".ToString(), "Lua");
+        Singleton<AdapterPublicSubscribeSystem>.Instance.Remove("gameResult", "CS");
+        Singleton<AdapterPublicSubscribeSystem>.Instance.Remove("gameResult", "Lua");
     }
 
     // Update is called once per frame
