@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and error paths that the jobs rest on.
+/// The rules and error paths that the game rests on.
 /// </summary>
 public class RuleTests
 {
@@ -21,7 +21,7 @@ public class RuleTests
         Host.Tap();
         Host.Frame();
 
-        Assert.Equal(0, JobTests.Ball.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.Equal(0, GameTests.Ball.GetComponent<Rigidbody2D>().velocity.y);
     }
 
     [Fact]
@@ -32,7 +32,7 @@ public class RuleTests
         Assert.Single(Host.Log.FindAll(line => line.Contains("PrintScreen(Win")));
         Assert.Equal(150, SingletonMono<goldManager>.Instance.getGold());
 
-        JobTests.Levels.ReStart();
+        GameTests.Levels.ReStart();
         Host.Frame(3);
         Assets.Land("hazard");
         Assets.Land("finish");
@@ -43,29 +43,29 @@ public class RuleTests
     [Fact]
     public void Continue_without_a_checkpoint_starts_at_the_first_revive()
     {
-        JobTests.Levels.Continue();
+        GameTests.Levels.Continue();
         Host.Frame(3);
 
-        Assert.Equal(new Vector3(0, 1), JobTests.Ball.transform.position);
+        Assert.Equal(new Vector3(0, 1), GameTests.Ball.transform.position);
     }
 
     [Fact]
     public void Next_level_after_a_continue_starts_at_its_own_start()
     {
         Assets.Land("checkpoint");
-        JobTests.Levels.Continue();
+        GameTests.Levels.Continue();
         Host.Frame(3);
-        JobTests.Levels.nextStart();
+        GameTests.Levels.nextStart();
         Host.Frame(3);
 
-        Assert.Equal(new Vector3(0, 1), JobTests.Ball.transform.position);
+        Assert.Equal(new Vector3(0, 1), GameTests.Ball.transform.position);
     }
 
     [Fact]
     public void A_level_missing_from_the_resource_list_is_logged_and_nothing_loads()
     {
-        JobTests.Levels.currentIndex = 7;
-        JobTests.Levels.ReStart();
+        GameTests.Levels.currentIndex = 7;
+        GameTests.Levels.ReStart();
         Host.Frame();
 
         Assert.Contains("Debug.Log: 预加载bg_7资源为空!!", Host.Log);
@@ -75,14 +75,14 @@ public class RuleTests
     [Fact]
     public void Progress_stays_within_0_and_100()
     {
-        JobTests.Ball.transform.position = new Vector3(-5, 1);
+        GameTests.Ball.transform.position = new Vector3(-5, 1);
         Host.Frame();
         Assert.Equal(0, SingletonMono<gameResult>.Instance.Progress);
 
-        JobTests.Ball.transform.position = new Vector3(25, 1);
+        GameTests.Ball.transform.position = new Vector3(25, 1);
         Host.Frame();
         Assert.Equal(100, SingletonMono<gameResult>.Instance.Progress);
-        Assert.Equal(1, JobTests.Fill);
+        Assert.Equal(1, GameTests.Fill);
     }
 
     [Fact]
